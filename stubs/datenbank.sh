@@ -15,5 +15,5 @@ CREATE DATABASE azureblog_rolle OWNER azureblog;
 SQL
 for db in azureblog azureblog_rolle; do
   PGPASSWORD=azureblog psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U azureblog -d $db \
-    -f "$(dirname "$0")/../001_ModellOrdner/src/ModellOrdner/AzureBlog_Modell.sql"
+    -f "$(dirname "$0")/../src/AzureBlog_Modell/AzureBlog_Modell.sql"
 done
