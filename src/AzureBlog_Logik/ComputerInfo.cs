@@ -33,8 +33,6 @@ namespace AzureBlog_Logik
 
             Webserver = "IIS " + System.Web.HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
 
-            Hardware = Environment.ProcessorCount + " CPUs";
-
             Identity = System.Environment.UserDomainName + @"\" + System.Environment.UserName;
 
             AuthenticatedUser = System.Web.HttpContext.Current.User.Identity.Name.ToString();
